@@ -17,8 +17,6 @@ public class CameraScript : MonoBehaviour {
 			transform.LookAt(ball.transform);
 		}
 		
-		// Turning the camera back on does not restore its viewport. That only happens on the next
-		// Display call.
 		if (Input.GetKeyUp("c")) {
 			if (cameraActive == true) {
 				cameraActive = false;
@@ -26,6 +24,7 @@ public class CameraScript : MonoBehaviour {
 			}
 			else {
 				cameraActive = true;
+				Display();
 			}
 		}
 	}

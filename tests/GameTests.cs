@@ -178,4 +178,17 @@ public class GameTests
 		Assert.Same(GameObject.Find("SoundPlayer").GetComponent<SoundPlayerScript>(), SoundPlayerScript.instance);
 		Assert.Contains("plays buttonSound", Play("click Play"));
 	}
+
+	[Fact]
+	public void LevelCamera_FacesTheBallAndTheCKeyHidesAndShowsIt()
+	{
+		string Camera(params string[] lines) => Play(lines.Append("look").ToArray()).Split('\n').Single(l => l.StartsWith("Camera:"));
+		Play(Menu, "click RoundClick 1", "wait 2", "click setBall Ball");
+		Assert.Equal("Camera: rotation (-45, 36.87, 0), Camera viewport (0, 0, 1, 1), CameraScript", Camera("wait 0.25"));
+		Assert.Contains("(0, 0, 0, 0)", Camera("key c"));
+		Assert.Contains("(0, 0, 1, 1)", Camera("key c"));
+		Assert.Contains("(0, 0, 0, 0)", Camera("click Hide"));
+		Assert.Contains("(0, 0, 1, 1)", Camera("click Display"));
+		Assert.Contains("(0, 0, 0, 0)", Camera("key c", "click Display"));
+	}
 }
