@@ -17,7 +17,7 @@ public class UnityAdsHandler : MonoBehaviour {
 	void InitializeUnityAd()
 	{
 		
-		// Only the Android game ID is used here, whatever the platform.
-		Advertisement.Initialize (UtilityClass.android_UnityID);
+		// Each platform starts with its own game ID.
+		Advertisement.Initialize (Application.platform == RuntimePlatform.IPhonePlayer ? UtilityClass.IOS_UnityID : UtilityClass.android_UnityID);
 	}
 }

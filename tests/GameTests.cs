@@ -158,6 +158,8 @@ public class GameTests
 		Assert.DoesNotContain("Unity Ads", start);
 		Assert.EndsWith("interstitial YOUR_ANDROID_INTERSTITIAL_AD_UNIT_ID\nUnity Ads initialized with YOUR_ANDROID_UNITY_GAME_ID\nUnity Ads video YOUR_ANDROID_UNITY_GAME_ID\n", Play("wait 0.125"));
 		Assert.DoesNotContain("interstitial", Play("click Play", "wait 3"));
+		Program.Start("IPhonePlayer");
+		Assert.Contains("Unity Ads initialized with YOUR_IOS_UNITY_GAME_ID", Play(Menu, "wait 1"));
 	}
 
 	[Fact]
