@@ -38,7 +38,7 @@ public class SplashScript : MonoBehaviour
 
         Screen.orientation = ScreenOrientation.LandscapeLeft;
         value = 0;
-        StartCoroutine(LoadLevel1());
+        StartCoroutine(LoadLevel());
     }
 
 
@@ -46,7 +46,7 @@ public class SplashScript : MonoBehaviour
     {
 
     }
-    IEnumerator LoadLevel1()
+    IEnumerator LoadLevel()
     {
 
 
