@@ -57,10 +57,8 @@ public class SplashScript : MonoBehaviour
         while (!async.isDone)
         {
             // Progress runs 0 to 1; 0.9 shows as 90%.
-            float vv = 100 * async.progress;
-            int x = (int)vv;
-            percentageLabel.text = x + "%";
-            filler.fillAmount = (async.progress);
+            percentageLabel.text = (int)(100 * async.progress) + "%";
+            filler.fillAmount = async.progress;
 
 
             yield return null;
