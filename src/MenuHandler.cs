@@ -100,7 +100,7 @@ public class MenuHandler : MonoBehaviour
 			SoundPlayerScript.instance.PlayButtonClickSound();
 			if (MainMenuButtonPanel.activeInHierarchy) 
 			{
-				StartCoroutine(ShowUnityAdds());
+				StartCoroutine(ShowUnityAds());
 				MainMenuButtonPanel.SetActive(false);
 				ExitDialogPanel.SetActive(true);
 			} 
@@ -130,7 +130,7 @@ public class MenuHandler : MonoBehaviour
 	public void Exit()
 	{
 		SoundPlayerScript.instance.PlayButtonClickSound();
-		StartCoroutine(ShowUnityAdds());
+		StartCoroutine(ShowUnityAds());
 		MainMenuButtonPanel.SetActive(false);
 		ExitDialogPanel.SetActive(true);
 	}
@@ -250,7 +250,7 @@ public class MenuHandler : MonoBehaviour
 	/// <summary>
 	/// Waits frame by frame until Unity Ads is ready, then shows one ad.
 	/// </summary>
-	IEnumerator ShowUnityAdds()
+	IEnumerator ShowUnityAds()
 	{
 		while(!Advertisement.IsReady())
 		{
