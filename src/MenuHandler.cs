@@ -63,8 +63,7 @@ public class MenuHandler : MonoBehaviour
 			MainMenuButtonPanel.SetActive(false);
 
 
-			int lastLevlNo=PlayerPrefs.GetInt("SelectedLevel",1);
-			selectedDinoNumber=lastLevlNo;
+			selectedDinoNumber=PlayerPrefs.GetInt("SelectedLevel",1);
 		}
 
 			//AdMob Code
