@@ -7,8 +7,7 @@ public class LockerUnlocker : MonoBehaviour {
 	// Use this for initialization
 	void Start () {	
 
-		int clList = PlayerPrefs.GetInt("ClearedLevels",0);
-			EnableAllClearLevels(clList);
+		EnableAllClearLevels(PlayerPrefs.GetInt("ClearedLevels",0));
 	}
 	
 	// Update is called once per frame
